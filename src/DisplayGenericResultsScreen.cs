@@ -1,0 +1,56 @@
+using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework;
+using System.Collections.Generic;
+using Microsoft.Xna.Framework.Input;
+
+
+namespace GameStateManagement {
+  /// <summary>
+  /// Results popup that always shows a single "Back" glyph, whatever help glyphs were set.
+  /// </summary>
+  class DisplayGenericResultsScreen : DisplayXMLScreenPlaceholders {
+    
+    public DisplayGenericResultsScreen( string szXMLFile )
+      : base( szXMLFile ) {
+    }
+
+    /// <summary>
+    /// Unlike the base class, this does not call GameScreen.HandleInput after checking the buttons.
+    /// </summary>
+    public override void HandleInput( InputState input ) {
+
+      PlayerIndex             playerIndex;
+      
+      if( input.IsMenuSelect( ControllingPlayer, out playerIndex ) ) {
+        ExitScreen();
+        return;
+      }
+      if( input.IsMenuCancel( ControllingPlayer, out playerIndex ) ) {
+        ExitScreen();
+        return;
+      }
+      if( input.IsNewButtonPress( Buttons.Y, ControllingPlayer, out playerIndex ) ) {
+        ExitScreen();
+      }
+    }
+
+    public override void DrawHelpGlyphs( SpriteBatch spriteBatch, GameTime gameTime ) {
+      List<TEXTUREANDSTRING>     TextureAndStringList = new List<TEXTUREANDSTRING>();
+      TextureAndStringList.Add( new TEXTUREANDSTRING( SharedGraphics.m_texButtonB, "Back" ) );
+
+      if( TextureAndStringList.Count == 0 ) {
+        return;
+      }
+      // Fixed glyph layout: text size 7, textures at 0.2 of the height, starting from the origin.
+      float HelpGlyphsTextSize        = 7.0f;
+      float HelpGlyphsTexturesLocY    = 0.2f;
+      Vector2 vBackStart              = Vector2.Zero;
+
+      HELPER.DrawHelpGlyphs( ScreenManager.SpriteBatch, TextureAndStringList, HelpGlyphsTextSize, HelpGlyphsTexturesLocY, vBackStart, TransitionAlpha * 1.0f );
+    }
+
+    public override void Draw( GameTime gameTime ) {
+      base.Draw( gameTime );
+    }
+  }
+}
