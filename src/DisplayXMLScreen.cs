@@ -41,7 +41,7 @@ namespace GameStateManagement {
       m_BitMapItemList  = new List<BITMAPITEM>();
 
       // The whole layout is reloaded each time LoadContent runs, replacing the item lists.
-      XElement root = XElement.Load( m_szXMLFile );
+      XElement root = XElement.Load( m_szXMLFile.Replace( '\\', System.IO.Path.DirectorySeparatorChar ) );
       IEnumerable<XElement> TextItemElements = from el in root.Elements( "TEXTITEM" ) select el;
       foreach( XElement el in TextItemElements ) {
         TEXTITEM   TextItem           = new TEXTITEM();

@@ -30,7 +30,7 @@ namespace GameStateManagement
         /// Writes or reads iCount files of GLOBALS.iFileSize bytes and returns the total time in
         /// ms; returns 0 on any failure, so callers treat 0 as failure.
         /// </summary>
-        private static int AccessHugeFile(StorageDevice storageDevice, SpriteBatch spriteBatch, string szFilename, int iCount, Boolean bRead, Boolean bTwoPartTestingProcess)
+        private static double AccessHugeFile(StorageDevice storageDevice, SpriteBatch spriteBatch, string szFilename, int iCount, Boolean bRead, Boolean bTwoPartTestingProcess)
         {
             Boolean bSuccess = true;
             // Reads need the files to exist already, while writes create or truncate them.
@@ -52,8 +52,8 @@ namespace GameStateManagement
                 // "name1".
                 szFilenames[i] = szFullPath + i.ToString();
             }
-            int iTotalTimeMS = 0;
-            int iTimeMS = 0;
+            double iTotalTimeMS = 0;
+            double iTimeMS = 0;
 
             for (int i = 0; i < iCount && bSuccess != false; i++)
             {
@@ -73,7 +73,7 @@ namespace GameStateManagement
                         stream.Read(FileBuf, 0, GLOBALS.iFileSize);
                         // Read timing stops before flush and close, while write timing below
                         // includes them so the data is actually committed.
-                        iTimeMS = timer.GetElapsedMS();
+                        iTimeMS = timer.GetElapsed().TotalMilliseconds;
                         stream.Flush();
                         stream.Close();
                         stream.Dispose();
@@ -84,7 +84,7 @@ namespace GameStateManagement
                         stream.Flush();
                         stream.Close();
                         stream.Dispose();
-                        iTimeMS = timer.GetElapsedMS();
+                        iTimeMS = timer.GetElapsed().TotalMilliseconds;
                     }
                 }
                 catch (Exception)
@@ -165,7 +165,7 @@ namespace GameStateManagement
 
         public static FileIOTestResults DoTestReadWrite(StorageDevice storageDevice, SpriteBatch spriteBatch, string szFilename, int iCount, Boolean bRead)
         {
-            int iTime = 0;
+            double iTime = 0;
 
 
             FileIOTestResults fiotr = new FileIOTestResults();

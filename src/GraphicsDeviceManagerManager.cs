@@ -5,7 +5,7 @@ using Microsoft.Xna.Framework.Graphics;
 namespace GameStateManagement
 {
     /// <summary>
-    /// Wraps a GraphicsDeviceManager that exists only in managed mode; in any other mode every
+    /// Wraps the game's GraphicsDeviceManager, made in either GDMTTYPE mode; without one every
     /// member does nothing or returns 0 or null.
     /// </summary>
     public class GraphicsDeviceManagerManager
@@ -18,17 +18,12 @@ namespace GameStateManagement
         {
             m_GDMType = type;
             m_Game = game;
-            // In any other mode no manager is created, so every member must check the type before
-            // using it.
-            if (m_GDMType == GDMTTYPE.GDMTT_Managed)
-            {
-                m_GraphicsDeviceManager = new GraphicsDeviceManager(m_Game);
-            }
+            m_GraphicsDeviceManager = new GraphicsDeviceManager(m_Game);
         }
 
         public void SetPreferredBackBufferSizes(int width, int height)
         {
-            if (m_GDMType == GDMTTYPE.GDMTT_Managed)
+            if (m_GraphicsDeviceManager != null)
             {
                 m_GraphicsDeviceManager.PreferredBackBufferWidth = width;
                 m_GraphicsDeviceManager.PreferredBackBufferHeight = height;
@@ -39,19 +34,19 @@ namespace GameStateManagement
         {
             get
             {
-                if (m_GDMType == GDMTTYPE.GDMTT_Managed)
+                if (m_GraphicsDeviceManager != null)
                 {
                     return m_GraphicsDeviceManager.PreferredBackBufferWidth;
                 }
                 else
                 {
-                    // Zero means no managed device, not a real width.
+                    // Zero means no device manager, not a real width.
                     return 0;
                 }
             }
             protected set
             {
-                if (m_GDMType == GDMTTYPE.GDMTT_Managed)
+                if (m_GraphicsDeviceManager != null)
                 {
                     m_GraphicsDeviceManager.PreferredBackBufferWidth = value;
                 }
@@ -62,7 +57,7 @@ namespace GameStateManagement
         {
             get
             {
-                if (m_GDMType == GDMTTYPE.GDMTT_Managed)
+                if (m_GraphicsDeviceManager != null)
                 {
                     return m_GraphicsDeviceManager.PreferredBackBufferHeight;
                 }
@@ -73,7 +68,7 @@ namespace GameStateManagement
             }
             protected set
             {
-                if (m_GDMType == GDMTTYPE.GDMTT_Managed)
+                if (m_GraphicsDeviceManager != null)
                 {
                     m_GraphicsDeviceManager.PreferredBackBufferHeight = value;
                 }
@@ -85,13 +80,13 @@ namespace GameStateManagement
         {
             get
             {
-                if (m_GDMType == GDMTTYPE.GDMTT_Managed)
+                if (m_GraphicsDeviceManager != null)
                 {
                     return m_GraphicsDeviceManager.GraphicsDevice;
                 }
                 else
                 {
-                    // Callers must handle null when the mode is not managed.
+                    // Callers must handle null when there is no device manager.
                     return null;
                 }
 

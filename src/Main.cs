@@ -63,7 +63,7 @@ namespace GameStateManagement
 
         private void InitGraphics()
         {
-            GDMTTYPE type = GLOBALS.TestParams.m_bUseRefRast ? GDMTTYPE.GDMTT_REFRAST : GDMTTYPE.GDMTT_NORMAL;
+            GDMTTYPE type = GLOBALS.TestParams.m_bUseRefRast ? GDMTTYPE.Reference : GDMTTYPE.Default;
             m_GDMManager = new GraphicsDeviceManagerManager(this,type); 
     
 

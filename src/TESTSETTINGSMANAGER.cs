@@ -87,7 +87,7 @@ namespace GameStateManagement
             }
 
             
-            else if (HELPER.ParseArgumentForSetting(TESTSETTINGSMANAGER.g_szStorageAbstractionFolderParam, szArg, ref m_CommandLineParams.m_szStorageAbstractionFolder))
+            else if (HELPER.ParseArgumentForSetting(szArg, TESTSETTINGSMANAGER.g_szStorageAbstractionFolderParam, ref m_CommandLineParams.m_szStorageAbstractionFolder))
             {
                 return true;
             }
@@ -98,7 +98,7 @@ namespace GameStateManagement
                 PlayerMatch,
                 Ranked
              */
-            else if (HELPER.ParseArgumentForSetting(TESTSETTINGSMANAGER.g_szNetworkSessionTypeParam, szArg, ref szSessionType))
+            else if (HELPER.ParseArgumentForSetting(szArg, TESTSETTINGSMANAGER.g_szNetworkSessionTypeParam, ref szSessionType))
             {
                 // Matching ignores case. An unrecognised session name is still reported as
                 // handled, and the previous session type is kept.
@@ -209,6 +209,7 @@ namespace GameStateManagement
         }
         public void ParseAndStoreCommandLineParams(string[] szCommandLineArgs)
         {
+            ActuallyReadTheFile(szCommandLineArgs);
             m_bInitialized = true;
         }
 

@@ -1,0 +1,80 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.GamerServices;
+using Xunit;
+using static GameStateManagement.Tests.GameRunner;
+
+namespace GameStateManagement.Tests
+{
+    public class PurchaseTests
+    {
+        static readonly string[] BuyText = { "Buy the full version", "Test storage devices under 10 GB", "A: Buy    B: Back" };
+
+        [Fact]
+        public void PurchaseWithNobodySignedInSaysTheProfileCannotBuy()
+        {
+            List<List<string>> frames = Frames(Run(Steps(8, "DPadUp", "DPadUp", "A", "", "", "A", "", "")));
+
+            int i = FindFrame(frames, 0, "Sorry, this controller's profile", "cannot purchase content");
+            i = FindFrame(frames, i + 1, ScreenTests.MainMenu.Append("Test small storage devices!").Append("!cannot purchase content").ToArray());
+        }
+
+        [Fact]
+        public void BuyScreenSendsASignedInGamerToTheMarketplace()
+        {
+            // Nobody signed in: A gives the box, and B closes the buy screen.
+            List<List<string>> frames = Frames(Run(Steps(8, "Back", "", "", "A", "", "", "A", "", "", "B", "", "")));
+            int i = FindFrame(frames, 0, BuyText);
+            i = FindFrame(frames, i + 1, BuyText.Append("cannot purchase content").ToArray());
+            i = FindFrame(frames, i + 1, BuyText.Append("!cannot purchase content").ToArray());
+            i = FindFrame(frames, i + 1, "Exit To Dashboard", "!Buy the full version");
+
+            // A gamer who may buy: A opens the Guide, it closes unpaid, and B still closes the
+            // buy screen, which waits for another press.
+            Gamer.SignedInGamers.Add(new SignedInGamer(PlayerIndex.One, true));
+            try
+            {
+                frames = Frames(RunHere(Steps(8, "Back", "", "", "A", "", "", "B", "", "")));
+            }
+            finally
+            {
+                Gamer.SignedInGamers.Clear();
+            }
+            Assert.True(Guide.IsTrialMode);
+            i = FindFrame(frames, 0, BuyText);
+            i = FindFrame(frames, i + 1, "Exit To Dashboard", "!Buy the full version");
+            Assert.DoesNotContain(frames, frame => Holds(frame, "cannot purchase content"));
+        }
+
+        /// <summary>
+        /// Ends trial mode once the main menu shows the third entry selected.
+        /// </summary>
+        class TrialEndsAtInputDevices : StringWriter
+        {
+            public override void Flush()
+            {
+                if (ToString().Contains("View details on input devices"))
+                    Guide.IsTrialMode = false;
+            }
+        }
+
+        [Fact]
+        public void EndOfTrialDropsThePurchaseEntry()
+        {
+            try
+            {
+                List<List<string>> frames = Frames(RunHere(Steps(8, "DPadDown", "DPadDown", "", "", ""), new TrialEndsAtInputDevices()));
+
+                int i = FindFrame(frames, 0, ScreenTests.MainMenu.Append("View details on input devices").ToArray());
+                i = FindFrame(frames, i + 1, "Console Info", "Exit", "Test the write speed of your storage devices", "!Purchase Full Version");
+            }
+            finally
+            {
+                Guide.IsTrialMode = true;
+                TrialMode.DidTrialModeChange();
+            }
+        }
+    }
+}
