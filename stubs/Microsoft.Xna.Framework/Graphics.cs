@@ -14,21 +14,6 @@ namespace Microsoft.Xna.Framework.Graphics
         Additive
     }
 
-    public enum SpriteSortMode
-    {
-        Deferred,
-        Immediate,
-        Texture,
-        BackToFront,
-        FrontToBack
-    }
-
-    public enum SaveStateMode
-    {
-        None,
-        SaveState
-    }
-
     public enum SpriteEffects
     {
         None,
@@ -58,7 +43,6 @@ namespace Microsoft.Xna.Framework.Graphics
         public byte B { get; set; }
         public byte A { get; set; }
 
-        public static Color TransparentBlack { get { return new Color(0, 0, 0, 0); } }
         public static Color Black { get { return new Color(0, 0, 0, 255); } }
         public static Color White { get { return new Color(255, 255, 255, 255); } }
         public static Color Red { get { return new Color(255, 0, 0, 255); } }
@@ -261,11 +245,6 @@ namespace Microsoft.Xna.Framework.Graphics
 
         public void Begin(SpriteBlendMode blendMode)
         {
-            Begin(blendMode, SpriteSortMode.Deferred, SaveStateMode.None);
-        }
-
-        public void Begin(SpriteBlendMode blendMode, SpriteSortMode sortMode, SaveStateMode stateMode)
-        {
             if (begun)
             {
                 throw new InvalidOperationException("Begin cannot be called again before End.");
@@ -284,17 +263,7 @@ namespace Microsoft.Xna.Framework.Graphics
             CheckBegun("Draw");
         }
 
-        public void Draw(Texture2D texture, Vector2 position, Color color)
-        {
-            CheckBegun("Draw");
-        }
-
         public void Draw(Texture2D texture, Rectangle destinationRectangle, Rectangle? sourceRectangle, Color color, float rotation, Vector2 origin, SpriteEffects effects, float layerDepth)
-        {
-            CheckBegun("Draw");
-        }
-
-        public void Draw(Texture2D texture, Vector2 position, Rectangle? sourceRectangle, Color color, float rotation, Vector2 origin, float scale, SpriteEffects effects, float layerDepth)
         {
             CheckBegun("Draw");
         }
