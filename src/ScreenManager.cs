@@ -40,14 +40,6 @@ namespace GameStateManagement
             }
         }
 
-        protected override void UnloadContent()
-        {
-            foreach (GameScreen screen in screens)
-            {
-                screen.UnloadContent();
-            }
-        }
-
         public override void Update(GameTime gameTime)
         {
             input.Update();
