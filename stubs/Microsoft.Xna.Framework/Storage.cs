@@ -14,8 +14,9 @@ namespace Microsoft.Xna.Framework.Storage
             this.root = root;
         }
 
-        public long TotalSpace { get { return Drive().TotalSize; } }
-        public long FreeSpace { get { return Drive().AvailableFreeSpace; } }
+        // On Linux a DriveInfo made from any folder reads the filesystem that holds it.
+        public long TotalSpace { get { return new DriveInfo(root).TotalSize; } }
+        public long FreeSpace { get { return new DriveInfo(root).AvailableFreeSpace; } }
         public bool IsConnected { get { return Directory.Exists(root); } }
 
         public StorageContainer OpenContainer(string titleName)
@@ -23,27 +24,6 @@ namespace Microsoft.Xna.Framework.Storage
             string path = Path.Combine(root, titleName);
             Directory.CreateDirectory(path);
             return new StorageContainer(path);
-        }
-
-        /// <summary>
-        /// The mount whose root is the longest prefix of the folder's full path.
-        /// </summary>
-        DriveInfo Drive()
-        {
-            char separator = Path.DirectorySeparatorChar;
-            string path = root.TrimEnd(separator) + separator;
-            DriveInfo best = null;
-            int bestLength = -1;
-            foreach (DriveInfo drive in DriveInfo.GetDrives())
-            {
-                string mount = drive.RootDirectory.FullName.TrimEnd(separator) + separator;
-                if (mount.Length > bestLength && path.StartsWith(mount, StringComparison.Ordinal))
-                {
-                    best = drive;
-                    bestLength = mount.Length;
-                }
-            }
-            return best;
         }
     }
 
