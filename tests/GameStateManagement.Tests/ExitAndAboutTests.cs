@@ -7,7 +7,7 @@ namespace GameStateManagement.Tests
 {
     public class ExitAndAboutTests
     {
-        static readonly string[] ExitList = { "Exit", "Return to Console Info", "Exit To Dashboard" };
+        static readonly string[] ExitList = { "Exit", "Return to " + GLOBALS.szGameName, "Exit To Dashboard" };
 
         [Fact]
         public void ExitListReturnsClosesOrEndsTheProgram()
@@ -38,14 +38,14 @@ namespace GameStateManagement.Tests
             string wait2s = Steps(8), wait8s = Steps(32);
             List<List<string>> frames = Frames(Run(Steps(8, "DPadDown", "DPadDown", "DPadDown", "DPadDown", "A") + wait2s + Steps(0, "B", "", "", "", "A") + wait8s));
 
-            int i = FindFrame(frames, 0, "Console Info", "Back", "!Made with");
-            i = FindFrame(frames, i + 1, "Console Info", "Made with", "Back");
-            i = FindFrame(frames, i + 1, "Console Info", "Thank you for playing");
-            i = FindFrame(frames, i + 1, ScreenTests.MainMenu.Append("See who contributed to Console Info").ToArray());
+            int i = FindFrame(frames, 0, "Made with", "Back", "!the Microsoft XNA Framework 3.1");
+            i = FindFrame(frames, i + 1, "Made with", "the Microsoft XNA Framework 3.1", "Back");
+            i = FindFrame(frames, i + 1, "Made with", "Thank you for playing");
+            i = FindFrame(frames, i + 1, ScreenTests.MainMenu.Append("See who contributed to " + GLOBALS.szGameName).ToArray());
             i = FindFrame(frames, i + 1, "Made with", "Back");
             // The lines leave at the top, the last one last.
             i = FindFrame(frames, i + 1, "Thank you for playing", "!Made with");
-            FindFrame(frames, i + 1, ScreenTests.MainMenu.Append("See who contributed to Console Info").ToArray());
+            FindFrame(frames, i + 1, ScreenTests.MainMenu.Append("See who contributed to " + GLOBALS.szGameName).ToArray());
         }
     }
 }

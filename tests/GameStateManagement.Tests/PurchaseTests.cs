@@ -68,7 +68,7 @@ namespace GameStateManagement.Tests
                 List<List<string>> frames = Frames(RunHere(Steps(8, "DPadDown", "DPadDown", "", "", ""), new TrialEndsAtInputDevices()));
 
                 int i = FindFrame(frames, 0, ScreenTests.MainMenu.Append("View details on input devices").ToArray());
-                i = FindFrame(frames, i + 1, "Console Info", "Exit", "Test the write speed of your storage devices", "!Purchase Full Version");
+                i = FindFrame(frames, i + 1, GLOBALS.szGameName, "Exit", "Test the write speed of your storage devices", "!Purchase Full Version");
             }
             finally
             {

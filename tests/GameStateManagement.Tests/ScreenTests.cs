@@ -7,7 +7,7 @@ namespace GameStateManagement.Tests
 {
     public class ScreenTests
     {
-        public static readonly string[] MainMenu = { "Console Info", "Write Throughput", "Read Throughput", "Input Devices", "Miscellaneous", "About", "Purchase Full Version", "Exit" };
+        public static readonly string[] MainMenu = { GLOBALS.szGameName, "Write Throughput", "Read Throughput", "Input Devices", "Miscellaneous", "About", "Purchase Full Version", "Exit" };
 
         [Fact]
         public void StartShowsTheMainMenuAndMovesWrappingAtBothEnds()

@@ -53,7 +53,7 @@ namespace GameStateManagement.Tests
             List<List<string>> frames = RunThroughputTest("", "Write", "FolderAbstraction=Speed");
 
             Assert.Equal(new[] { "10%", "20%", "30%", "40%", "50%", "60%", "70%", "80%", "90%", "100%" }, Percentages(frames));
-            Assert.True(Directory.Exists(Path.Combine(m_szRoot, "Console Info", "Speed")));
+            Assert.True(Directory.Exists(Path.Combine(m_szRoot, GLOBALS.szGameName, "Speed")));
         }
 
         [Fact]
@@ -68,8 +68,8 @@ namespace GameStateManagement.Tests
         public void AFolderThatCannotBeUsedEndsTheTest()
         {
             // The test folder's name is taken by a file, so the test files can't be opened.
-            Directory.CreateDirectory(Path.Combine(m_szRoot, "Console Info"));
-            File.WriteAllText(Path.Combine(m_szRoot, "Console Info", "Taken"), "");
+            Directory.CreateDirectory(Path.Combine(m_szRoot, GLOBALS.szGameName));
+            File.WriteAllText(Path.Combine(m_szRoot, GLOBALS.szGameName, "Taken"), "");
             List<List<string>> frames = Frames(Run(Steps(8, "A", "", "", "", "A", "", "", ""), StorageRoot(m_szRoot), "FolderAbstraction=Taken"));
 
             int i = FindFrame(frames, 0, "Error: Make sure your device is connected");
