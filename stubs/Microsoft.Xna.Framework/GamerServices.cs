@@ -1,5 +1,6 @@
-// Stand-in for the XNA Framework 3.1 (Microsoft.Xna.Framework.GamerServices): the Guide shows nothing, the game
-// stays in trial mode and nobody is signed in, unless a test changes that through the internal members.
+// Stand-in for the XNA Framework 3.1 (Microsoft.Xna.Framework.GamerServices): the Guide shows nothing and the
+// game stays in trial mode unless a test changes that through the internal members. A gamer who may buy content
+// is signed in on the pad that XNA_SIGNED_IN names (One to Four); unset, nobody is.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -41,10 +42,12 @@ namespace Microsoft.Xna.Framework.GamerServices
         public static NotificationPosition NotificationPosition { get; set; }
 
         /// <summary>
-        /// Opens the Guide and buys nothing; GamerServicesComponent closes it on its second Update after this.
+        /// Opens the Guide and buys nothing, saying so on standard error; GamerServicesComponent closes it on its
+        /// second Update after this.
         /// </summary>
         public static void ShowMarketplace(PlayerIndex player)
         {
+            Console.Error.WriteLine("marketplace: opened for pad " + player + "; nothing was bought");
             IsVisible = true;
             marketplaceNoted = false;
         }
@@ -140,12 +143,17 @@ namespace Microsoft.Xna.Framework.GamerServices
     }
 
     /// <summary>
-    /// Holds nobody unless a test signs a gamer in.
+    /// Holds the gamer signed in on the pad that XNA_SIGNED_IN names, or nobody.
     /// </summary>
     public class SignedInGamerCollection : ReadOnlyCollection<SignedInGamer>
     {
         internal SignedInGamerCollection() : base(new List<SignedInGamer>())
         {
+            string pad = Environment.GetEnvironmentVariable("XNA_SIGNED_IN");
+            if (pad != null && Enum.IsDefined(typeof(PlayerIndex), pad))
+            {
+                Items.Add(new SignedInGamer(Enum.Parse<PlayerIndex>(pad), true));
+            }
         }
 
         /// <summary>
@@ -164,16 +172,6 @@ namespace Microsoft.Xna.Framework.GamerServices
                 }
                 return null;
             }
-        }
-
-        internal void Add(SignedInGamer gamer)
-        {
-            Items.Add(gamer);
-        }
-
-        internal void Clear()
-        {
-            Items.Clear();
         }
     }
 }

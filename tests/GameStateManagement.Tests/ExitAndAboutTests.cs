@@ -16,7 +16,7 @@ namespace GameStateManagement.Tests
             List<List<string>> frames = Frames(Run(Steps(8,
                 "Back", "", "", "B", "", "", "A", "", "",
                 "Back", "", "", "B", "", "B", "", "",
-                "Back", "", "", "B", "", "DPadDown", "A", "", "", "DPadDown", "", ""), out exitCode));
+                "Back", "", "", "B", "", "DPadDown", "A", "", "", "DPadDown", "", ""), out exitCode, out _));
 
             // In trial the buy screen opens over the list; B closes it.
             int i = FindFrame(frames, 0, ExitList.Append("Buy the full version").ToArray());

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using GameStateManagement;
 using Xunit;
 
@@ -21,9 +22,10 @@ namespace GameStateManagement.Tests
         }
 
         /// <summary>
-        /// Runs the built program in its own process and returns what it printed and its exit code.
+        /// Runs the built program in its own process and returns what it printed, its exit code and
+        /// what it wrote on standard error.
         /// </summary>
-        public static string Run(string input, out int exitCode, Dictionary<string, string> environment = null, params string[] args)
+        public static string Run(string input, out int exitCode, out string errors, Dictionary<string, string> environment = null, params string[] args)
         {
             ProcessStartInfo info = new ProcessStartInfo("dotnet");
             info.ArgumentList.Add(Path.Combine(GameFolder, "GameStateManagement.dll"));
@@ -41,13 +43,13 @@ namespace GameStateManagement.Tests
 
             using (Process process = Process.Start(info))
             {
-                process.ErrorDataReceived += (sender, e) => { };
-                process.BeginErrorReadLine();
+                Task<string> errorText = process.StandardError.ReadToEndAsync();
                 process.StandardInput.Write(input);
                 process.StandardInput.Close();
                 string output = process.StandardOutput.ReadToEnd();
                 process.WaitForExit();
                 exitCode = process.ExitCode;
+                errors = errorText.Result;
                 return output;
             }
         }
@@ -55,14 +57,14 @@ namespace GameStateManagement.Tests
         public static string Run(string input, Dictionary<string, string> environment = null, params string[] args)
         {
             int exitCode;
-            string output = Run(input, out exitCode, environment, args);
+            string output = Run(input, out exitCode, out _, environment, args);
             Assert.Equal(0, exitCode);
             return output;
         }
 
         /// <summary>
         /// Runs the program's entry point in this process, so that a test's own calls to the
-        /// stand-in (trial mode, sign-in) reach it.
+        /// stand-in (trial mode) reach it.
         /// </summary>
         public static string RunHere(string input, StringWriter output = null)
         {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.GamerServices;
 using Xunit;
 using static GameStateManagement.Tests.GameRunner;
@@ -31,19 +30,17 @@ namespace GameStateManagement.Tests
             i = FindFrame(frames, i + 1, BuyText.Append("!cannot purchase content").ToArray());
             i = FindFrame(frames, i + 1, "Exit To Dashboard", "!Buy the full version");
 
-            // A gamer who may buy: A opens the Guide, it closes unpaid, and B still closes the
-            // buy screen, which waits for another press.
-            Gamer.SignedInGamers.Add(new SignedInGamer(PlayerIndex.One, true));
-            try
-            {
-                frames = Frames(RunHere(Steps(8, "Back", "", "", "A", "", "", "B", "", "")));
-            }
-            finally
-            {
-                Gamer.SignedInGamers.Clear();
-            }
-            Assert.True(Guide.IsTrialMode);
-            i = FindFrame(frames, 0, BuyText);
+            // A gamer who may buy, signed in on pad One: Purchase Full Version and each A on the buy
+            // screen open the marketplace, which closes unpaid; the buy screen then waits for another
+            // press, and B closes it.
+            int exitCode;
+            string errors;
+            frames = Frames(Run(Steps(8, "DPadUp", "DPadUp", "A", "", "", "Back", "", "", "A", "", "", "A", "", "", "B", "", ""),
+                out exitCode, out errors, new Dictionary<string, string> { { "XNA_SIGNED_IN", "One" } }));
+            Assert.Equal(0, exitCode);
+            Assert.Equal(3, errors.Split('\n').Count(line => line == "marketplace: opened for pad One; nothing was bought"));
+            i = FindFrame(frames, 0, ScreenTests.MainMenu.Append("Test small storage devices!").ToArray());
+            i = FindFrame(frames, i + 1, BuyText);
             i = FindFrame(frames, i + 1, "Exit To Dashboard", "!Buy the full version");
             Assert.DoesNotContain(frames, frame => Holds(frame, "cannot purchase content"));
         }
