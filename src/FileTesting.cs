@@ -90,6 +90,7 @@ namespace GameStateManagement
                 catch (Exception)
                 {
                     bSuccess = false;
+                    stream.Dispose();
                 }
 
                 // An exception keeps this pass's time from before it, but the false flag makes the

@@ -143,7 +143,7 @@ namespace GameStateManagement
                 if ( HELPER.IsButtonDown( ref CurrentGamePadStates[iCount], Buttons.DPadLeft ) )
                 {
                     TimeSpan tDiff = DateTime.Now - dtLastDPadLeftHeld[iCount];
-                    if ( tDiff.Milliseconds > fDelayLR )
+                    if ( tDiff.TotalMilliseconds > fDelayLR )
                         bDPadLeftHeld[iCount] = true;
                 }
                 else
@@ -157,7 +157,7 @@ namespace GameStateManagement
                 if ( HELPER.IsButtonDown( ref CurrentGamePadStates[iCount], Buttons.DPadRight ) )
                 {
                     TimeSpan tDiff = DateTime.Now - dtLastDPadRightHeld[iCount];
-                    if ( tDiff.Milliseconds > fDelayLR )
+                    if ( tDiff.TotalMilliseconds > fDelayLR )
                         bDPadRightHeld[iCount] = true;
                 }
                 else
@@ -170,7 +170,7 @@ namespace GameStateManagement
                 if ( HELPER.IsButtonDown( ref CurrentGamePadStates[iCount], Buttons.LeftThumbstickLeft ) )
                 {
                     TimeSpan tDiff = DateTime.Now - dtLastLStickLeftHeld[iCount];
-                    if ( tDiff.Milliseconds > fDelayLR )
+                    if ( tDiff.TotalMilliseconds > fDelayLR )
                         bLStickLeftHeld[iCount] = true;
                 }
                 else
@@ -183,7 +183,7 @@ namespace GameStateManagement
                 if ( HELPER.IsButtonDown( ref CurrentGamePadStates[iCount], Buttons.LeftThumbstickRight ) )
                 {
                     TimeSpan tDiff = DateTime.Now - dtLastLStickRightHeld[iCount];
-                    if ( tDiff.Milliseconds > fDelayLR )
+                    if ( tDiff.TotalMilliseconds > fDelayLR )
                         bLStickRightHeld[iCount] = true;
                 }
                 else

@@ -96,7 +96,7 @@ namespace GameStateManagement
 
             if(m_bIsWidescreen)    
             {
-                m_GDMManager.SetPreferredBackBufferSizes(1920, 1280); 
+                m_GDMManager.SetPreferredBackBufferSizes(1920, 1080); 
             }
             else
             {
@@ -131,8 +131,8 @@ namespace GameStateManagement
             //200.0f is our aim Logical Screen Width
             GLOBALS.fLogicalScreenHeight = 200.0f / fBSRatio;
             // The logical width is fixed at 200 and the height follows the back buffer ratio. For
-            // example, 800x600 gives a ratio of 1.333 and a height of 150; 1920x1280 gives 1.5 and
-            // a height of 133.3.
+            // example, 800x600 gives a ratio of 1.333 and a height of 150; 1920x1080 gives 1.778 and
+            // a height of 112.5.
             ScreenMath.Init(200.0f, GLOBALS.fLogicalScreenHeight, 
                          m_GDMManager.GraphicsDevice.Viewport.Width, m_GDMManager.GraphicsDevice.Viewport.Height);
 

@@ -55,7 +55,7 @@ namespace GameStateManagement
             get
             {
                 string szHelpText = "";
-                foreach (string s in helptext)
+                foreach (string s in helptext ?? new string[0])
                 {
                     szHelpText = szHelpText  + s + '\n';
                 }
@@ -174,9 +174,9 @@ namespace GameStateManagement
                     color = p_color;
 
                 // Alpha is replaced, not combined: it becomes the transition alpha minus the
-                // inverse of fAlpha.
+                // inverse of fAlpha, and no less than 0.
                 color.A = bTransitionAlpha;
-                color.A -= bAlphaInverse;
+                color.A = (byte)Math.Max(color.A - bAlphaInverse, 0);
 
                 // The enlargement grows with selectionFade, so the entry swells gradually instead
                 // of jumping.
@@ -206,7 +206,7 @@ namespace GameStateManagement
             string szPosMessedUp = HELPER.GetCleanedText(text, sf);
 
             Color colorShadow = new Color(0, 0, 0, bTransitionAlpha);
-            colorShadow.A -= bAlphaInverse;
+            colorShadow.A = (byte)Math.Max(colorShadow.A - bAlphaInverse, 0);
 
             // The shadow is drawn first so the text lands on top of it.
             Vector2 shadowLocation = newpos + GLOBALS.vMenuShadowOffset;

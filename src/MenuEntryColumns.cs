@@ -80,7 +80,7 @@ namespace GameStateManagement
                     color = p_Color;
 
                 color.A = bTransitionAlpha;
-                color.A -= bAlphaInverse;
+                color.A = (byte)Math.Max(color.A - bAlphaInverse, 0);
 
                 if (bEnlargeSelected)
                     scale = m_fScale + GLOBALS.fMenuScaleAddForSelected * selectionFade;
@@ -103,7 +103,7 @@ namespace GameStateManagement
             // Only Y is shifted for centring, because X is overwritten per column below.
             position.Y -= fSizeOfChangeDueToScale / 2.0f;
 
-            Color colorShadow = new Color(0f,0f,0f, (float)(bTransitionAlpha - bAlphaInverse));
+            Color colorShadow = new Color(0f,0f,0f, (float)(bTransitionAlpha - bAlphaInverse) / 255.0f);
 
             float scaleReal = scale * ScreenMath.ScaleFactorVs640();
             

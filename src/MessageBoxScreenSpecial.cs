@@ -82,10 +82,10 @@ namespace GameStateManagement
             Viewport viewport = ScreenManager.GraphicsDevice.Viewport;
             Vector2 viewportSize = new Vector2(viewport.Width, viewport.Height);
 
-            // Box width comes from the title only, so a value wider than the title can spill
-            // outside the frame.
+            // Box width is the wider of the two lines, so both stay inside the frame.
             Vector2 vBothStringsDimensions = font.MeasureString(messageTitle) * fTitleScale * ScreenMath.ScaleFactorVs640();
             float fHeight = vBothStringsDimensions.Y;
+            vBothStringsDimensions.X = Math.Max(vBothStringsDimensions.X, font.MeasureString(messageValue).X * fValueScale * ScreenMath.ScaleFactorVs640());
             // Height is the sum of both lines, scaled the same way as they are drawn.
             vBothStringsDimensions.Y += font.MeasureString(messageValue).Y * fValueScale  * ScreenMath.ScaleFactorVs640();
 

@@ -8,10 +8,10 @@ namespace GameStateManagement {
   /// </summary>
   public class RunningThread {
     int                   m_iLastMeasurement;
-    bool                  m_bExitFlag;
+    volatile bool         m_bExitFlag;
     int                   m_iThread;
     Thread                m_Thread;
-    bool                  m_bHasExitted;
+    volatile bool         m_bHasExitted;
 
     public RunningThread( int iThread ) {
       m_bExitFlag       = false;

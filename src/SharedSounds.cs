@@ -80,6 +80,7 @@ namespace GameStateManagement
 
             m_SoundBank = null;
             m_Engine = null;
+            m_bContentLoaded = false;
         }
 
 	    static public float GetGlobalVariable(string name)

@@ -22,6 +22,10 @@ namespace GameStateManagement.Tests
             i = FindFrame(frames, i + 1, "Exit to the Xbox 360 Dashboard");
             // B does nothing on the main menu.
             Assert.Equal(i, frames.Count - 1);
+
+            // On the stand-in's 1280x720 display the back buffer is widescreen too.
+            RunHere(Steps(3));
+            Assert.Equal(16f / 9f, (float)GLOBALS.GraphicsDevice.Viewport.Width / GLOBALS.GraphicsDevice.Viewport.Height, 3);
         }
 
         [Fact]
