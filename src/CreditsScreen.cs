@@ -113,7 +113,7 @@ namespace GameStateManagement
                 if (line.eJust == eFontJustification.Left)
                     vPos.X = -ScreenMath.m_vLogicalScreenDims.X / 2.0f * GLOBALS.fSafeAreaPercentage;
 
-                SharedFonts.DrawString(spriteBatch, GLOBALS.FontCredits, line.sz, vPos, color, line.fSize * ScreenMath.ScaleFactorVs640(), line.eJust, false);
+                SharedFonts.DrawString(spriteBatch, GLOBALS.FontCredits, line.sz, vPos, color, line.fSize * ScreenMath.ScaleFactorVs800(), line.eJust, false);
             }
             spriteBatch.End();
 

@@ -70,7 +70,7 @@ namespace GameStateManagement
         {
             // Marks the game as initialised for TrialMode before the trial-dependent entries are
             // added below.
-            TrialMode.GameHasBeenInitialialilzed = true;
+            TrialMode.GameHasBeenInitialized = true;
 
             //
             // Test Menu

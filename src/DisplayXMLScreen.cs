@@ -106,16 +106,16 @@ namespace GameStateManagement {
       base.Update( gameTime, otherScreenHasFocus, coveredByOtherScreen );
     }
     public virtual void DrawTextItem(SpriteBatch spriteBatch, TEXTITEM ti, Color c ) {
-      float height_5 = SharedFonts.GetTextHeight( ti.font, ti.fSize );
+      float fTextHeight = SharedFonts.GetTextHeight( ti.font, ti.fSize );
       Vector2 vpos = ti.vPos;
       // Moves the text up by half its line height so the XML Y value marks the vertical middle of
       // the text.
-      vpos.Y -= height_5 / 2;
+      vpos.Y -= fTextHeight / 2;
       SharedFonts.DrawString( spriteBatch, ti.font,
                               ti.szText,
                               vpos,
                               c,
-                              ti.fSize * ScreenMath.ScaleFactorVs640(),
+                              ti.fSize * ScreenMath.ScaleFactorVs800(),
                               ti.eJust,
                               false );
 

@@ -21,9 +21,9 @@ namespace GameStateManagement {
       m_PlaceholderDictionary[szPlaceholder.ToLower()] = szValue;
     }
     public override void DrawTextItem( SpriteBatch spriteBatch, TEXTITEM ti, Color c ) {
-      float height_5 = SharedFonts.GetTextHeight( ti.font, ti.fSize );
+      float fTextHeight = SharedFonts.GetTextHeight( ti.font, ti.fSize );
       Vector2 vpos = ti.vPos;
-      vpos.Y -= height_5 / 2;
+      vpos.Y -= fTextHeight / 2;
       string szLowerTextItem = ti.szText.ToLower();
       string szStringToUse;
       // The whole item text must equal the key; placeholders inside longer text are not replaced.
@@ -38,7 +38,7 @@ namespace GameStateManagement {
                               szStringToUse,
                               vpos,
                               c,
-                              ti.fSize * ScreenMath.ScaleFactorVs640(),
+                              ti.fSize * ScreenMath.ScaleFactorVs800(),
                               ti.eJust,
                               false  );
 

@@ -52,8 +52,8 @@ namespace GameStateManagement
                 // "name1".
                 szFilenames[i] = szFullPath + i.ToString();
             }
-            double iTotalTimeMS = 0;
-            double iTimeMS = 0;
+            double fTotalTimeMS = 0;
+            double fTimeMS = 0;
 
             for (int i = 0; i < iCount && bSuccess != false; i++)
             {
@@ -73,7 +73,7 @@ namespace GameStateManagement
                         stream.Read(FileBuf, 0, GLOBALS.iFileSize);
                         // Read timing stops before flush and close, while write timing below
                         // includes them so the data is actually committed.
-                        iTimeMS = timer.GetElapsed().TotalMilliseconds;
+                        fTimeMS = timer.GetElapsed().TotalMilliseconds;
                         stream.Flush();
                         stream.Close();
                         stream.Dispose();
@@ -84,7 +84,7 @@ namespace GameStateManagement
                         stream.Flush();
                         stream.Close();
                         stream.Dispose();
-                        iTimeMS = timer.GetElapsed().TotalMilliseconds;
+                        fTimeMS = timer.GetElapsed().TotalMilliseconds;
                     }
                 }
                 catch (Exception)
@@ -95,7 +95,7 @@ namespace GameStateManagement
 
                 // An exception keeps this pass's time from before it, but the false flag makes the
                 // whole result 0 anyway.
-                iTotalTimeMS += iTimeMS;
+                fTotalTimeMS += fTimeMS;
 
                 float fPercentComplete = ((float)(i + 1) / (float)iCount);
 
@@ -128,7 +128,7 @@ namespace GameStateManagement
 
             if (bSuccess)
             {
-                return iTotalTimeMS;
+                return fTotalTimeMS;
             }
             else
             {
@@ -150,10 +150,10 @@ namespace GameStateManagement
 
                 for (int i = 0; i < iCount; i++)
                 {
-                    string szFullPathPowerof2 = szFullPath + i.ToString();
-                    if (File.Exists(szFullPathPowerof2))
+                    string szNumberedPath = szFullPath + i.ToString();
+                    if (File.Exists(szNumberedPath))
                     {
-                        File.Delete(szFullPathPowerof2);
+                        File.Delete(szNumberedPath);
                     }
                 }
                 container.Dispose();
@@ -166,7 +166,7 @@ namespace GameStateManagement
 
         public static FileIOTestResults DoTestReadWrite(StorageDevice storageDevice, SpriteBatch spriteBatch, string szFilename, int iCount, Boolean bRead)
         {
-            double iTime = 0;
+            double fTime = 0;
 
 
             FileIOTestResults fiotr = new FileIOTestResults();
@@ -174,18 +174,18 @@ namespace GameStateManagement
             {
                 // A read test first writes the files it will read, and reads only if the write
                 // succeeded.
-                iTime = AccessHugeFile(storageDevice, spriteBatch, szFilename, iCount, false, true);
+                fTime = AccessHugeFile(storageDevice, spriteBatch, szFilename, iCount, false, true);
                 // Only the read pass time is kept, so write time does not count toward the read
                 // speed.
-                if (iTime > 0)
-                    iTime = AccessHugeFile(storageDevice, spriteBatch, szFilename, iCount, true, true);
+                if (fTime > 0)
+                    fTime = AccessHugeFile(storageDevice, spriteBatch, szFilename, iCount, true, true);
             }
             else
             {
-                iTime = AccessHugeFile(storageDevice, spriteBatch, szFilename, iCount, false, false);
+                fTime = AccessHugeFile(storageDevice, spriteBatch, szFilename, iCount, false, false);
             }
             
-            if (iTime == 0)
+            if (fTime == 0)
             {
                 fiotr.bValid = false;
             }
@@ -195,7 +195,7 @@ namespace GameStateManagement
                 fiotr.bRead = bRead;
                 // Bytes per ms times 1000, then divided by 1024 twice; for example 4 files of 1
                 // MiB in 500 ms gives 8 MB/s.
-                fiotr.MegabytesPerSec = (float)((GLOBALS.iFileSize * iCount*1000.0) / (iTime) / 1024.0 / 1024.0);
+                fiotr.MegabytesPerSec = (float)((GLOBALS.iFileSize * iCount*1000.0) / (fTime) / 1024.0 / 1024.0);
                 
             }
 

@@ -72,7 +72,7 @@ namespace GameStateManagement
         {
             SpriteFont font = SharedFonts.GetSpritefontFromEnum(GLOBALS.FontHelpGlyphs);
             Color color = new Color(255, 255, 255, (byte)fAlpha);
-            float fRealTextScale = fTextScale * ScreenMath.ScaleFactorVs640();
+            float fRealTextScale = fTextScale * ScreenMath.ScaleFactorVs800();
             Vector2 vPos = new Vector2(-ScreenMath.m_vLogicalScreenDims.X / 2.0f, ScreenMath.m_vLogicalScreenDims.Y / 2.0f) * GLOBALS.fSafeAreaPercentage + vStart;
             vPos.Y -= fButtonSize / 2.0f;
 
@@ -95,7 +95,7 @@ namespace GameStateManagement
         /// </summary>
         public static void RenderTestingScreen(SpriteBatch spriteBatch, string szTitle, string szValue)
         {
-            float fScale = GLOBALS.fLoadingScreenTextSize * ScreenMath.ScaleFactorVs640();
+            float fScale = GLOBALS.fLoadingScreenTextSize * ScreenMath.ScaleFactorVs800();
 
             GLOBALS.GraphicsDevice.Clear(Color.Black);
             spriteBatch.Begin();

@@ -319,12 +319,12 @@ namespace GameStateManagement
                 //-----------
                 // Check for normal single press
 
-                bool bLastPressedHere       = HELPER.IsButtonDown(ref CurrentGamePadStates[i], button );
+                bool bDownNow               = HELPER.IsButtonDown(ref CurrentGamePadStates[i], button );
                 // The single-press rule is down now and up on the previous update, the same as for
                 // keys.
-                bool bThisReleased          = HELPER.IsButtonUp(ref LastGamePadStates[i], button );
+                bool bUpLastUpdate          = HELPER.IsButtonUp(ref LastGamePadStates[i], button );
                
-                return ( bLastPressedHere && bThisReleased );
+                return ( bDownNow && bUpLastUpdate );
             }
             else
             {

@@ -9,17 +9,17 @@ namespace GameStateManagement
     /// </summary>
     class MENUENTRYINFO
     {
-        public Vector2 v;
-        public float f;
-        public Color c;
-        public eFontJustification j;
+        public Vector2 vPos;
+        public float fScale;
+        public Color color;
+        public eFontJustification eJust;
 
-        public MENUENTRYINFO(Vector2 p_v, float p_f, Color p_c, eFontJustification p_j)
+        public MENUENTRYINFO(Vector2 p_vPos, float p_fScale, Color p_color, eFontJustification p_eJust)
         {
-            v= p_v;
-            f=p_f;
-            c=p_c;
-            j = p_j;
+            vPos= p_vPos;
+            fScale=p_fScale;
+            color=p_color;
+            eJust = p_eJust;
         }
     }
 }

@@ -160,10 +160,10 @@ namespace GameStateManagement
             {
                 // overriding everything that we were passed.  explicit values for nearly everything.
                 MENUENTRYINFO mei = Tag as MENUENTRYINFO;
-                color = mei.c;
-                scale = mei.f;
-                position = mei.v;
-                just = mei.j;
+                color = mei.color;
+                scale = mei.fScale;
+                position = mei.vPos;
+                just = mei.eJust;
             }
             else
             {
@@ -190,7 +190,7 @@ namespace GameStateManagement
 
             // because we scaled up only this item, we need to reposition it before drawing to make sure that it remains centered.
             SpriteFont sf = SharedFonts.GetSpritefontFromEnum(GLOBALS.FontMenuEntryText);
-            float fScaleFactor = ScreenMath.ScaleFactorVs640();
+            float fScaleFactor = ScreenMath.ScaleFactorVs800();
             // This is zero when enlargement is off or the entry is fully deselected, so no shift
             // happens then.
             float fDifferenceOfScales = scale - m_fScale;
@@ -203,17 +203,17 @@ namespace GameStateManagement
             // 30 logical, so the entry moves up 15.
             Vector2 newpos = position - new Vector2(0, fSizeOfChangeDueToScale / 2.0f);
 
-            string szPosMessedUp = HELPER.GetCleanedText(text, sf);
+            string szCleanedText = HELPER.GetCleanedText(text, sf);
 
             Color colorShadow = new Color(0, 0, 0, bTransitionAlpha);
             colorShadow.A = (byte)Math.Max(colorShadow.A - bAlphaInverse, 0);
 
             // The shadow is drawn first so the text lands on top of it.
             Vector2 shadowLocation = newpos + GLOBALS.vMenuShadowOffset;
-            float realfontscale = scale * ScreenMath.ScaleFactorVs640();
-            SharedFonts.DrawString(spriteBatch, GLOBALS.FontMenuEntryText, szPosMessedUp, shadowLocation, colorShadow, realfontscale, just, false);
+            float realfontscale = scale * ScreenMath.ScaleFactorVs800();
+            SharedFonts.DrawString(spriteBatch, GLOBALS.FontMenuEntryText, szCleanedText, shadowLocation, colorShadow, realfontscale, just, false);
 
-            SharedFonts.DrawString(spriteBatch, GLOBALS.FontMenuEntryText, szPosMessedUp, newpos, color, realfontscale, just, false);
+            SharedFonts.DrawString(spriteBatch, GLOBALS.FontMenuEntryText, szCleanedText, newpos, color, realfontscale, just, false);
 
             // Only the selected entry draws help text.
             if (isSelected == false)
@@ -234,7 +234,7 @@ namespace GameStateManagement
         {
             SpriteFont sf = SharedFonts.GetSpritefontFromEnum(GLOBALS.FontMenuEntryText);
             // Height is in screen pixels, truncated to int.
-            return (int)(sf.LineSpacing * m_fScale * ScreenMath.ScaleFactorVs640());
+            return (int)(sf.LineSpacing * m_fScale * ScreenMath.ScaleFactorVs800());
 
         }
 

@@ -55,7 +55,7 @@ namespace GameStateManagement
             // because our line spacings don't stretch to the requested size, we have to make it bigger here
             // Font is initialized to size 800, so we need to multiply by the relative size to get the proper value, which is this case is x640.
             SpriteFont sf = SharedFonts.GetSpritefontFromEnum(GLOBALS.FontMenuEntryText);
-            int iHeight = (int)(sf.LineSpacing * m_fScale * ScreenMath.ScaleFactorVs640());
+            int iHeight = (int)(sf.LineSpacing * m_fScale * ScreenMath.ScaleFactorVs800());
           
             return iHeight;
         }
@@ -92,7 +92,7 @@ namespace GameStateManagement
             // because we scaled up only this item, we need to reposition it before drawing to make sure that it remains centered.
 
 
-            float fScaleFactor = ScreenMath.ScaleFactorVs640();
+            float fScaleFactor = ScreenMath.ScaleFactorVs800();
             float fDifferenceOfScales = scale - m_fScale;
 
             // *logical* size of  the change,  1 pixel  * .5 times *  1200 pixels  = 600 pixels.
@@ -105,7 +105,7 @@ namespace GameStateManagement
 
             Color colorShadow = new Color(0f,0f,0f, (float)(bTransitionAlpha - bAlphaInverse) / 255.0f);
 
-            float scaleReal = scale * ScreenMath.ScaleFactorVs640();
+            float scaleReal = scale * ScreenMath.ScaleFactorVs800();
             
             for ( int i = 0; i < sSplit.Length ; i++ )
             {
@@ -113,11 +113,11 @@ namespace GameStateManagement
                 position.X = m_Columns[i];
 
                 Vector2 shadowLocation = position + GLOBALS.vMenuShadowOffset;
-                string szPosMessedUp = HELPER.GetCleanedText(sSplit[i], sf);
+                string szCleanedText = HELPER.GetCleanedText(sSplit[i], sf);
                 // Shadow is drawn before text for each piece, so every piece sits over its own
                 // shadow.
-                SharedFonts.DrawString(spriteBatch, GLOBALS.FontMenuEntryText, szPosMessedUp, shadowLocation, colorShadow, scaleReal, just, false);
-                SharedFonts.DrawString(spriteBatch, GLOBALS.FontMenuEntryText, szPosMessedUp, position, color, scaleReal, just, false);
+                SharedFonts.DrawString(spriteBatch, GLOBALS.FontMenuEntryText, szCleanedText, shadowLocation, colorShadow, scaleReal, just, false);
+                SharedFonts.DrawString(spriteBatch, GLOBALS.FontMenuEntryText, szCleanedText, position, color, scaleReal, just, false);
             }
 
             // Help text is drawn once per entry, not once per column, and only when the entry is

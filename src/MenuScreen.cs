@@ -164,13 +164,13 @@ namespace GameStateManagement
             float transitionOffset = (float)Math.Pow(TransitionPosition, 2) * (ScreenState == ScreenState.TransitionOn ? 32.0f : -32.0f);
 
             SpriteFont titleSpriteFont = SharedFonts.GetSpritefontFromEnum(GLOBALS.FontMainMenuTitle);
-            float fHeightOfTitleFont = ScreenMath.ScreenToLogicalSize(titleSpriteFont.LineSpacing * m_fMenuTitleScale * ScreenMath.ScaleFactorVs640());
+            float fHeightOfTitleFont = ScreenMath.ScreenToLogicalSize(titleSpriteFont.LineSpacing * m_fMenuTitleScale * ScreenMath.ScaleFactorVs800());
             Vector2 position = new Vector2(0, -ScreenMath.m_vLogicalScreenDims.Y / 2.0f * GLOBALS.fSafeAreaPercentage + transitionOffset);
             Color color = new Color(255, 255, 255, (byte)(TransitionAlpha * fAlpha));
 
             spriteBatch.Begin();
 
-            SharedFonts.DrawString(spriteBatch, GLOBALS.FontMainMenuTitle, menuTitle, position, color, m_fMenuTitleScale * ScreenMath.ScaleFactorVs640(), eFontJustification.Center, false);
+            SharedFonts.DrawString(spriteBatch, GLOBALS.FontMainMenuTitle, menuTitle, position, color, m_fMenuTitleScale * ScreenMath.ScaleFactorVs800(), eFontJustification.Center, false);
 
             position.Y += fHeightOfTitleFont * GLOBALS.fExtraMenuSpaceFactor;
 

@@ -590,8 +590,8 @@ namespace GameStateManagement
                 if (iScrollAmount > 0)
                 {
                    
-                    Vector2 vFirstArrorPos = new Vector2(position.X + fTriangleSize/2, position.Y - lineHeight / 2.0f * 1.2f);                    
-                    HELPER.DrawSprite(spriteBatch, SharedGraphics.m_TriangleUp, fTriangleSize, vFirstArrorPos, 0.0f, SpriteEffects.None, Color.White);
+                    Vector2 vFirstArrowPos = new Vector2(position.X + fTriangleSize/2, position.Y - lineHeight / 2.0f * 1.2f);                    
+                    HELPER.DrawSprite(spriteBatch, SharedGraphics.m_TriangleUp, fTriangleSize, vFirstArrowPos, 0.0f, SpriteEffects.None, Color.White);
                 }
 
                 if (i_end < (menuEntries.Count - 1))
@@ -638,10 +638,10 @@ namespace GameStateManagement
             Vector2 shadowPosition = position + GLOBALS.vMenuShadowOffset;
 
             // The shadow is drawn first so the text covers it.
-            SharedFonts.DrawString(spriteBatch, GLOBALS.FontMainMenuTitle, menuTitle, shadowPosition, shadowColor, m_fMenuTitleScale * ScreenMath.ScaleFactorVs640(), eFontJustification.Center, false );
+            SharedFonts.DrawString(spriteBatch, GLOBALS.FontMainMenuTitle, menuTitle, shadowPosition, shadowColor, m_fMenuTitleScale * ScreenMath.ScaleFactorVs800(), eFontJustification.Center, false );
 
             // Draw the text itself.
-            SharedFonts.DrawString(spriteBatch, GLOBALS.FontMainMenuTitle, menuTitle, position, color, m_fMenuTitleScale * ScreenMath.ScaleFactorVs640(), eFontJustification.Center, false);
+            SharedFonts.DrawString(spriteBatch, GLOBALS.FontMainMenuTitle, menuTitle, position, color, m_fMenuTitleScale * ScreenMath.ScaleFactorVs800(), eFontJustification.Center, false);
             // Closes the batch opened in DrawMenuItems.
             spriteBatch.End();
         }
@@ -691,7 +691,7 @@ namespace GameStateManagement
             SpriteFont titleSpriteFont = SharedFonts.GetSpritefontFromEnum(GLOBALS.FontMainMenuTitle);
 
             // Title line height converted to logical units, used to place the title.
-            fHeightOfTitleFont = ScreenMath.ScreenToLogicalSize(titleSpriteFont.LineSpacing * m_fMenuTitleScale * ScreenMath.ScaleFactorVs640());
+            fHeightOfTitleFont = ScreenMath.ScreenToLogicalSize(titleSpriteFont.LineSpacing * m_fMenuTitleScale * ScreenMath.ScaleFactorVs800());
             
 
             // Items must be drawn before the title, because the title call ends the batch the

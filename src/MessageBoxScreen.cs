@@ -65,7 +65,7 @@ namespace GameStateManagement
             Viewport viewport = ScreenManager.GraphicsDevice.Viewport;
             Vector2 viewportSize = new Vector2(viewport.Width, viewport.Height);
 
-            Vector2 textSize = font.MeasureString(message) * GLOBALS.fMessageBoxScale * ScreenMath.ScaleFactorVs640();
+            Vector2 textSize = font.MeasureString(message) * GLOBALS.fMessageBoxScale * ScreenMath.ScaleFactorVs800();
             Vector2 textPosition = (viewportSize - textSize) / 2;
             // White frame extends 32 pixels round the text and the black panel 16, leaving a
             // 16-pixel white border.
@@ -76,7 +76,7 @@ namespace GameStateManagement
             spriteBatch.Begin();
             spriteBatch.Draw(texBackgroundWhite, rectBackgroundWhite, clr);
             spriteBatch.Draw(texBackground, rectBackgroundMain, clr);
-            spriteBatch.DrawString(font, message, textPosition, clr, 0, Vector2.Zero, GLOBALS.fMessageBoxScale * ScreenMath.ScaleFactorVs640(), SpriteEffects.None, 0);
+            spriteBatch.DrawString(font, message, textPosition, clr, 0, Vector2.Zero, GLOBALS.fMessageBoxScale * ScreenMath.ScaleFactorVs800(), SpriteEffects.None, 0);
             spriteBatch.End();
         }
 

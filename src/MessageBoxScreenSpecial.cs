@@ -83,11 +83,11 @@ namespace GameStateManagement
             Vector2 viewportSize = new Vector2(viewport.Width, viewport.Height);
 
             // Box width is the wider of the two lines, so both stay inside the frame.
-            Vector2 vBothStringsDimensions = font.MeasureString(messageTitle) * fTitleScale * ScreenMath.ScaleFactorVs640();
+            Vector2 vBothStringsDimensions = font.MeasureString(messageTitle) * fTitleScale * ScreenMath.ScaleFactorVs800();
             float fHeight = vBothStringsDimensions.Y;
-            vBothStringsDimensions.X = Math.Max(vBothStringsDimensions.X, font.MeasureString(messageValue).X * fValueScale * ScreenMath.ScaleFactorVs640());
+            vBothStringsDimensions.X = Math.Max(vBothStringsDimensions.X, font.MeasureString(messageValue).X * fValueScale * ScreenMath.ScaleFactorVs800());
             // Height is the sum of both lines, scaled the same way as they are drawn.
-            vBothStringsDimensions.Y += font.MeasureString(messageValue).Y * fValueScale  * ScreenMath.ScaleFactorVs640();
+            vBothStringsDimensions.Y += font.MeasureString(messageValue).Y * fValueScale  * ScreenMath.ScaleFactorVs800();
 
             Vector2 vPosToDraw = (viewportSize - vBothStringsDimensions) / 2;
             // Outer white frame is 32 pixels beyond the text on each side; the black inner panel
@@ -101,13 +101,13 @@ namespace GameStateManagement
             spriteBatch.Draw(texBackgroundWhite, rectBackgroundWhite, clr);
             spriteBatch.Draw(texBackground, rectBackgroundMain, clr);
 
-            spriteBatch.DrawString(font, messageTitle, vPosToDraw, clr, 0, Vector2.Zero, fTitleScale * ScreenMath.ScaleFactorVs640(), SpriteEffects.None, 0);
+            spriteBatch.DrawString(font, messageTitle, vPosToDraw, clr, 0, Vector2.Zero, fTitleScale * ScreenMath.ScaleFactorVs800(), SpriteEffects.None, 0);
             // The value line starts directly under the title, using the title's scaled height.
             vPosToDraw.Y += fHeight;
-            float vTop = font.MeasureString(messageValue).X * fValueScale * ScreenMath.ScaleFactorVs640();
+            float fValueWidth = font.MeasureString(messageValue).X * fValueScale * ScreenMath.ScaleFactorVs800();
             // The value is centred on its own width, independent of the title.
-            vPosToDraw.X = (viewportSize.X - vTop) / 2;
-            spriteBatch.DrawString(font, messageValue, vPosToDraw, clr, 0, Vector2.Zero, fValueScale * ScreenMath.ScaleFactorVs640(), SpriteEffects.None, 0);
+            vPosToDraw.X = (viewportSize.X - fValueWidth) / 2;
+            spriteBatch.DrawString(font, messageValue, vPosToDraw, clr, 0, Vector2.Zero, fValueScale * ScreenMath.ScaleFactorVs800(), SpriteEffects.None, 0);
 
             spriteBatch.End();
        }

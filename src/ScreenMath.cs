@@ -62,7 +62,7 @@ namespace GameStateManagement
             return f * m_vRealScreenDimensions.X / m_vLogicalScreenDims.X;
         }
 
-        public static float ScaleFactorVs640()
+        public static float ScaleFactorVs800()
         {
             // Real width over 800, e.g. 1.6 at 1280 wide.
             return ( m_vRealScreenDimensions.X/ 800.0f);

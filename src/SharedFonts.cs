@@ -228,15 +228,15 @@ namespace GameStateManagement {
     //
     // It creates a new TEXTSET in this application but without setting anything
     // It is never added as a real TEXTSET
-    public static void DrawString( SpriteBatch spriteBatch, eFonts font, string szText, Vector2 vRealPosition, Color color, float fScale, eFontJustification eJusts  ) {
-      DrawString( spriteBatch, font, szText, vRealPosition, color, fScale, eJusts, true );
+    public static void DrawString( SpriteBatch spriteBatch, eFonts font, string szText, Vector2 vLogicalPosition, Color color, float fScale, eFontJustification eJusts  ) {
+      DrawString( spriteBatch, font, szText, vLogicalPosition, color, fScale, eJusts, true );
     }
-    public static void DrawString( SpriteBatch spriteBatch, eFonts font, string szText, Vector2 vRealPosition, Color color, float fScale, eFontJustification eJusts, bool SpriteBatchBeginEnd ) {
+    public static void DrawString( SpriteBatch spriteBatch, eFonts font, string szText, Vector2 vLogicalPosition, Color color, float fScale, eFontJustification eJusts, bool SpriteBatchBeginEnd ) {
 
       // A throwaway TEXTSET, not taken from the pool, so it does not use up a slot.
       TEXTSET                 tsTemp = new TEXTSET( m_Fonts );
       tsTemp.Initialize();
-      tsTemp.SetText( font, szText, vRealPosition, color, 0, Vector2.Zero, fScale, eJusts );
+      tsTemp.SetText( font, szText, vLogicalPosition, color, 0, Vector2.Zero, fScale, eJusts );
 
       tsTemp.Draw( spriteBatch, SpriteBatchBeginEnd );
       tsTemp = null;
@@ -245,7 +245,7 @@ namespace GameStateManagement {
     // Safe area is from the GLOBAL file and assumes it's centered
     public static void DrawHelpText( SpriteBatch spriteBatch, eFonts font, string[] szText, Color color, bool SpriteBatchBeginEnd ) {
 
-      float  fLineSpacing = ScreenMath.ScaleFactorVs640() * 1.2f * ScreenMath.ScreenToLogicalSize( GetSpritefontFromEnum(font).LineSpacing * GLOBALS.fHelpTextSize );
+      float  fLineSpacing = ScreenMath.ScaleFactorVs800() * 1.2f * ScreenMath.ScreenToLogicalSize( GetSpritefontFromEnum(font).LineSpacing * GLOBALS.fHelpTextSize );
 
       // Stacks the lines upward so the last line ends at the bottom edge of the safe area. Y is
       // measured from the screen centre.
@@ -254,7 +254,7 @@ namespace GameStateManagement {
 
       foreach( string szTemp in szText ) {
         Vector2 vLogPos = new Vector2(fTopX, fTopY);
-        DrawString( spriteBatch, font, szTemp, vLogPos, color, GLOBALS.fHelpTextSize * ScreenMath.ScaleFactorVs640(),
+        DrawString( spriteBatch, font, szTemp, vLogPos, color, GLOBALS.fHelpTextSize * ScreenMath.ScaleFactorVs800(),
                     eFontJustification.Center, SpriteBatchBeginEnd );
 
         fTopY += fLineSpacing;
@@ -311,7 +311,7 @@ namespace GameStateManagement {
       fResult = ScreenMath.ScreenToLogicalSize(fPixelHeight); //get height in logical units since thats
                                                               //what we're using to set the font size
       fResult *= fScale; //multiple by the set scale
-      fResult *= ScreenMath.ScaleFactorVs640(); //account for scaling the whole game
+      fResult *= ScreenMath.ScaleFactorVs800(); //account for scaling the whole game
       return fResult;
     }
    }

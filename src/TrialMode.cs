@@ -15,8 +15,8 @@ namespace GameStateManagement {
 
 
     public static bool IsTrialMode { get { return m_bTrialState; } }
-    public static bool GameHasBeenInitialialilzed { get { return m_bGameHasBeenInitialized; }
-                                                    set { m_bGameHasBeenInitialized = value; } }
+    public static bool GameHasBeenInitialized { get { return m_bGameHasBeenInitialized; }
+                                                set { m_bGameHasBeenInitialized = value; } }
 
     public static bool DidTrialModeChange() {
       // Reports true only on the call where the value flips, then updates the cache so later calls
