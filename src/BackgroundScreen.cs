@@ -83,7 +83,6 @@ namespace GameStateManagement
         public override void Draw(GameTime gameTime)
         {
             SpriteBatch spriteBatch = ScreenManager.SpriteBatch;
-            float fTransitionAlpha = TransitionAlpha;
 
             // Blending is off, so the background overwrites whatever was in the back buffer,
             // including any alpha.

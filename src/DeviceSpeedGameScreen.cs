@@ -213,8 +213,6 @@ namespace GameStateManagement
         
         public override void LoadContent()
         {
-            new Timer();
-            ContentManager content = ScreenManager.Game.Content;
         }
 
 

@@ -46,7 +46,7 @@ namespace GameStateManagement {
       float HelpGlyphsTexturesLocY    = 0.2f;
       Vector2 vBackStart              = Vector2.Zero;
 
-      HELPER.DrawHelpGlyphs( ScreenManager.SpriteBatch, TextureAndStringList, HelpGlyphsTextSize, HelpGlyphsTexturesLocY, vBackStart, TransitionAlpha * 1.0f );
+      HELPER.DrawHelpGlyphs( ScreenManager.SpriteBatch, TextureAndStringList, HelpGlyphsTextSize, HelpGlyphsTexturesLocY, vBackStart, TransitionAlpha );
     }
 
     public override void Draw( GameTime gameTime ) {

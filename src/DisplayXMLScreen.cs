@@ -34,7 +34,6 @@ namespace GameStateManagement {
     }
 
     public override void LoadContent() {
-      Timer                        timer    = new Timer();
       ContentManager               contentmanager = ScreenManager.Game.Content;
 
       m_TextItemList    = new List<TEXTITEM>();

@@ -55,7 +55,7 @@ namespace GameStateManagement
             double fTotalTimeMS = 0;
             double fTimeMS = 0;
 
-            for (int i = 0; i < iCount && bSuccess != false; i++)
+            for (int i = 0; i < iCount && bSuccess; i++)
             {
                 FileStream stream = HELPER.TryToOpenFileStream(szFilenames[i], TestingMode);
 
@@ -97,7 +97,7 @@ namespace GameStateManagement
                 // whole result 0 anyway.
                 fTotalTimeMS += fTimeMS;
 
-                float fPercentComplete = ((float)(i + 1) / (float)iCount);
+                float fPercentComplete = ((float)(i + 1) / iCount);
 
                 // In a two-part run the write pass covers 0-50% and the read pass 50-100%; for
                 // example the 2nd of 4 reads shows 75%.

@@ -26,7 +26,7 @@ namespace GameStateManagement
         /// fDelayLR is compared with milliseconds of hold time. iAutoRepeatFrequency counts Update
         /// calls.
         /// </summary>
-        int  iAutoRepeatFrequency       = (int)GLOBALS.iDefaultAutoRepeatFrequency;
+        int  iAutoRepeatFrequency       = GLOBALS.iDefaultAutoRepeatFrequency;
 
         //  used in ui selection held down methods
         public const int MaxInputs = 4;

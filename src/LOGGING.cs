@@ -64,7 +64,6 @@ namespace GameStateManagement
         [Conditional("DEBUG")]
         public static void LogGenericException(Exception e)
         {
-            Exception ie = e.InnerException;
         }
 
     }

@@ -74,8 +74,7 @@ namespace GameStateManagement
             {
             }
 
-            DisplayMode dm = it.CurrentDisplayMode;
-            float displayRatio = (float)it.CurrentDisplayMode.Width / (float)it.CurrentDisplayMode.Height;
+            float displayRatio = (float)it.CurrentDisplayMode.Width / it.CurrentDisplayMode.Height;
             // Ratio examples: 1280x720 gives 1.78, above 1.5, so it counts as widescreen. 1024x768
             // gives 1.33, so it is standard. Exactly 1.5 counts as standard.
             if( displayRatio > fWideScreenRatio )
@@ -126,7 +125,7 @@ namespace GameStateManagement
             GLOBALS.SharedGraphics.Initialize();
             
             // Calculate Logical Screen Dims
-            float fBSRatio = (float)m_GDMManager.PreferredBackBufferWidth / (float)m_GDMManager.PreferredBackBufferHeight;
+            float fBSRatio = (float)m_GDMManager.PreferredBackBufferWidth / m_GDMManager.PreferredBackBufferHeight;
 
             //200.0f is our aim Logical Screen Width
             GLOBALS.fLogicalScreenHeight = 200.0f / fBSRatio;

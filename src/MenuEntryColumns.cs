@@ -32,9 +32,8 @@ namespace GameStateManagement
         /// </summary>
         public void AddColumns(float[] fXCoordinates)
         {
-            foreach (object o in fXCoordinates)
+            foreach (float f in fXCoordinates)
             {
-                float f = (float)o;
                 m_Columns.Add(f);
             }
         }
@@ -55,9 +54,7 @@ namespace GameStateManagement
             // because our line spacings don't stretch to the requested size, we have to make it bigger here
             // Font is initialized to size 800, so we need to multiply by the relative size to get the proper value, which is this case is x640.
             SpriteFont sf = SharedFonts.GetSpritefontFromEnum(GLOBALS.FontMenuEntryText);
-            int iHeight = (int)(sf.LineSpacing * m_fScale * ScreenMath.ScaleFactorVs800());
-          
-            return iHeight;
+            return (int)(sf.LineSpacing * m_fScale * ScreenMath.ScaleFactorVs800());
         }
 
         public override void Draw(ScreenManager screenManager, Vector2 position, Color p_Color, byte bTransitionAlpha, float fAlpha, eFontJustification p_just, bool isSelected, bool bEnlargeSelected,  GameTime gameTime)
@@ -103,7 +100,7 @@ namespace GameStateManagement
             // Only Y is shifted for centring, because X is overwritten per column below.
             position.Y -= fSizeOfChangeDueToScale / 2.0f;
 
-            Color colorShadow = new Color(0f,0f,0f, (float)(bTransitionAlpha - bAlphaInverse) / 255.0f);
+            Color colorShadow = new Color(0f,0f,0f, (bTransitionAlpha - bAlphaInverse) / 255.0f);
 
             float scaleReal = scale * ScreenMath.ScaleFactorVs800();
             

@@ -456,9 +456,7 @@ namespace GameStateManagement
             fAlpha *= m_MenuVisibilityState.GetInfo().fMenuAlpha;
 
             // The cast truncates, so 127.5 becomes 127.
-            Byte alpha = (Byte)fAlpha;
-
-            return alpha;
+            return (Byte)fAlpha;
         }
 
         private void DrawMenuItems(GameTime gameTime, eFontJustification just, float fHeightOfTitleFont, float transitionOffset, SpriteBatch spriteBatch)

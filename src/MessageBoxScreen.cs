@@ -71,7 +71,7 @@ namespace GameStateManagement
             // 16-pixel white border.
             Rectangle rectBackgroundWhite = new Rectangle((int)textPosition.X - 32, (int)textPosition.Y - 32, (int)textSize.X + 64, (int)textSize.Y + 64);
             Rectangle rectBackgroundMain = new Rectangle((int)textPosition.X - 16, (int)textPosition.Y - 16, (int)textSize.X + 32, (int)textSize.Y + 32);
-            Color clr = new Color((byte)255, (byte)255, (byte)255, TransitionAlpha);
+            Color clr = new Color(255, 255, 255, TransitionAlpha);
 
             spriteBatch.Begin();
             spriteBatch.Draw(texBackgroundWhite, rectBackgroundWhite, clr);

@@ -95,7 +95,7 @@ namespace GameStateManagement
             Rectangle rectBackgroundWhite = new Rectangle((int)vPosToDraw.X - 32, (int)vPosToDraw.Y - 32, (int) vBothStringsDimensions.X + 64, (int)vBothStringsDimensions.Y + 64);
             Rectangle rectBackgroundMain = new Rectangle((int)vPosToDraw.X - 16, (int)vPosToDraw.Y - 16, (int)vBothStringsDimensions.X + 32, (int)vBothStringsDimensions.Y + 32);
             // Colour alpha follows the transition, so the box fades with the screen.
-            Color clr = new Color((byte)255, (byte)255, (byte)255, TransitionAlpha);
+            Color clr = new Color(255, 255, 255, TransitionAlpha);
 
             spriteBatch.Begin();
             spriteBatch.Draw(texBackgroundWhite, rectBackgroundWhite, clr);

@@ -35,7 +35,7 @@ namespace GameStateManagement {
       // used.
       float fValue = 10000000000;
       for( i = 0; i < iMax; i++ ) {
-        fValue = fValue / (float)2;
+        fValue = fValue / 2;
       }
 
       return (int)fValue;

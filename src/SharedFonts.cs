@@ -38,13 +38,10 @@ namespace GameStateManagement {
     }
 
     /// <summary>
-    /// ret becomes the same object as ti1, so ti1 itself is changed and returned; the new TEXTINFO
-    /// is thrown away.
+    /// ti1 itself is changed and returned.
     /// </summary>
     public static TEXTINFO operator+( TEXTINFO ti1, TEXTINFO ti2 ) {
-      TEXTINFO         ret = new TEXTINFO();
-
-      ret                    = ti1;
+      TEXTINFO         ret = ti1;
       ret.position += ti2.position;
       ret.rotation += ti2.rotation;
       ret.scale    += ti2.scale;
@@ -239,7 +236,6 @@ namespace GameStateManagement {
       tsTemp.SetText( font, szText, vLogicalPosition, color, 0, Vector2.Zero, fScale, eJusts );
 
       tsTemp.Draw( spriteBatch, SpriteBatchBeginEnd );
-      tsTemp = null;
     }
 
     // Safe area is from the GLOBAL file and assumes it's centered

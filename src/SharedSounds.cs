@@ -27,8 +27,6 @@ namespace GameStateManagement
 
         static public void LoadContent(ContentManager ContentManager)
         {
-            Timer StatTimer = new Timer();
-
             // The engine must exist before the sound bank and wave banks, because both are built
             // on it.
             m_Engine = new AudioEngine(@"Content\XACT\SystemTest.xgs");

@@ -66,7 +66,7 @@ namespace GameStateManagement {
         if( m_bAllowed[i] ) {
           // Each value is relative to the fastest thread, so the fastest reads 1.0; disallowed
           // slots stay at 0.
-          fMeasurements[i] = (float)iMeasurements[i]/(float)max;
+          fMeasurements[i] = (float)iMeasurements[i]/max;
         }
       }
       return fMeasurements;

@@ -33,8 +33,7 @@ namespace GameStateManagement
 
 	    public TimeSpan GetElapsed()
 	    {
-		    TimeSpan ElapsedTime = DateTime.UtcNow - m_dtStart;
-		    return ElapsedTime;
+		    return DateTime.UtcNow - m_dtStart;
 	    }
 
 	    public int GetElapsedMS()
