@@ -310,8 +310,8 @@ namespace GameStateManagement
                     {
                         // Let the user know there was an error
                         int iSizeInMB = GLOBALS.iFileSize * GLOBALS.iTestFileCount / 1024 / 1024;
-                        // Integer math: 1,048,576-byte files × 3 = 3,145,728 → 3 MB. A total under
-                        // 1 MB shows as 0, and the int product overflows past 2 GB.
+                        // Integer math: ten 3 MB files give 30 MB. A total under 1 MB shows as 0,
+                        // and the int product overflows past 2 GB.
                         ScreenManager.AddScreen( new MessageBoxScreen( "Error: Make sure your device is connected\nand has " + iSizeInMB + "MB of space." ), null ); 
                     
                         m_Status = Status.Exitting;
@@ -370,7 +370,7 @@ namespace GameStateManagement
         {
             // Make the background black
             SpriteBatch spriteBatch = ScreenManager.SpriteBatch;
-            ScreenManager.FadeBackBufferToBlack( 3 * TransitionAlpha / 3 );
+            ScreenManager.FadeBackBufferToBlack( TransitionAlpha );
             
             // Don't draw the menu while selecting a device or testing
             if ( m_Status == Status.SelectingDevice || m_Status == Status.Testing )

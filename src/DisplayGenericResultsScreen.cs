@@ -41,12 +41,10 @@ namespace GameStateManagement {
       if( TextureAndStringList.Count == 0 ) {
         return;
       }
-      // Fixed glyph layout: text size 7, textures at 0.2 of the height, starting from the origin.
-      float HelpGlyphsTextSize        = 7.0f;
-      float HelpGlyphsTexturesLocY    = 0.2f;
+      // The standard glyph layout, starting from the origin.
       Vector2 vBackStart              = Vector2.Zero;
 
-      HELPER.DrawHelpGlyphs( ScreenManager.SpriteBatch, TextureAndStringList, HelpGlyphsTextSize, HelpGlyphsTexturesLocY, vBackStart, TransitionAlpha );
+      HELPER.DrawHelpGlyphs( ScreenManager.SpriteBatch, TextureAndStringList, GLOBALS.fStandardHelpGlyphButtonSize, GLOBALS.fStandardHelpGlyphTextScale, vBackStart, TransitionAlpha );
     }
 
     public override void Draw( GameTime gameTime ) {

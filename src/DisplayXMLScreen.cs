@@ -131,7 +131,7 @@ namespace GameStateManagement {
       SpriteBatch           SpriteBatch = ScreenManager.SpriteBatch;
 
       // Darkens whatever is drawn underneath in step with this popup's fade.
-      ScreenManager.FadeBackBufferToBlack( TransitionAlpha * 3 / 3 );
+      ScreenManager.FadeBackBufferToBlack( TransitionAlpha );
 
       SpriteBatch.Begin();
       Color                 c = GLOBALS.XMLScreenColor;

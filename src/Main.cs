@@ -127,12 +127,11 @@ namespace GameStateManagement
             // Calculate Logical Screen Dims
             float fBSRatio = (float)m_GDMManager.PreferredBackBufferWidth / m_GDMManager.PreferredBackBufferHeight;
 
-            //200.0f is our aim Logical Screen Width
-            GLOBALS.fLogicalScreenHeight = 200.0f / fBSRatio;
+            GLOBALS.fLogicalScreenHeight = GLOBALS.fLogicalScreenWidth / fBSRatio;
             // The logical width is fixed at 200 and the height follows the back buffer ratio. For
             // example, 800x600 gives a ratio of 1.333 and a height of 150; 1920x1080 gives 1.778 and
             // a height of 112.5.
-            ScreenMath.Init(200.0f, GLOBALS.fLogicalScreenHeight, 
+            ScreenMath.Init(GLOBALS.fLogicalScreenWidth, GLOBALS.fLogicalScreenHeight, 
                          m_GDMManager.GraphicsDevice.Viewport.Width, m_GDMManager.GraphicsDevice.Viewport.Height);
 
         }

@@ -184,7 +184,7 @@ namespace GameStateManagement
                                isSelected ? GLOBALS.FontColorMenuEntrySelected : GLOBALS.FontColorMenuEntryUnselected,
                                TransitionAlpha, fAlpha, eFontJustification.Center, isSelected, true, gameTime);
 
-                position.Y += 1.2f * ScreenMath.ScreenToLogicalSize(menuEntry.GetHeight());
+                position.Y += GLOBALS.fExtraMenuSpaceFactor * ScreenMath.ScreenToLogicalSize(menuEntry.GetHeight());
             }
 
             spriteBatch.End();

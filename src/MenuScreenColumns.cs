@@ -484,10 +484,10 @@ namespace GameStateManagement
 
                 // Centres the visible block vertically. With 5 rows shown this gives 2, so the
                 // first row sits 2 row steps above 0 and the middle row lands on 0. One row step
-                // is 1.2 line heights, using entry 0's height.
+                // is fExtraMenuSpaceFactor line heights, using entry 0's height.
                 float fHalfScrollIndex = (float)iNumEntriesToShow / 2.0f - 0.5f;
 
-                fpos_y = 1.2f * ScreenMath.ScreenToLogicalSize(menuEntries[0].GetHeight()) * fHalfScrollIndex * -1;
+                fpos_y = GLOBALS.fExtraMenuSpaceFactor * ScreenMath.ScreenToLogicalSize(menuEntries[0].GetHeight()) * fHalfScrollIndex * -1;
             }
 
             Vector2 position = new Vector2(fpos_x, fpos_y);
@@ -572,8 +572,8 @@ namespace GameStateManagement
                 }
 
 
-                // This step must stay equal to the 1.2-line spacing used for the centring above.
-                smallPosition.Y += 1.2f * ScreenMath.ScreenToLogicalSize(menuEntry.GetHeight());
+                // The same step as the one used for the centring above.
+                smallPosition.Y += GLOBALS.fExtraMenuSpaceFactor * ScreenMath.ScreenToLogicalSize(menuEntry.GetHeight());
             }
 
 
@@ -588,7 +588,7 @@ namespace GameStateManagement
                 if (iScrollAmount > 0)
                 {
                    
-                    Vector2 vFirstArrowPos = new Vector2(position.X + fTriangleSize/2, position.Y - lineHeight / 2.0f * 1.2f);                    
+                    Vector2 vFirstArrowPos = new Vector2(position.X + fTriangleSize/2, position.Y - lineHeight / 2.0f * GLOBALS.fExtraMenuSpaceFactor);                    
                     HELPER.DrawSprite(spriteBatch, SharedGraphics.m_TriangleUp, fTriangleSize, vFirstArrowPos, 0.0f, SpriteEffects.None, Color.White);
                 }
 
@@ -596,7 +596,7 @@ namespace GameStateManagement
                 {
                     // Placed below the last drawn row, with extra room for the grown size of a
                     // selected entry.
-                    Vector2 vSecondArrowPos = new Vector2(position.X + fTriangleSize/2, smallPosition.Y + lineHeight / 2.0f * 1.2f*(1.0f + GLOBALS.fMenuScaleAddForSelected*2.0f));
+                    Vector2 vSecondArrowPos = new Vector2(position.X + fTriangleSize/2, smallPosition.Y + lineHeight / 2.0f * GLOBALS.fExtraMenuSpaceFactor*(1.0f + GLOBALS.fMenuScaleAddForSelected*2.0f));
 
 
                     HELPER.DrawSprite(spriteBatch, SharedGraphics.m_TriangleDown, fTriangleSize, vSecondArrowPos, 0.0f, SpriteEffects.None, Color.White);

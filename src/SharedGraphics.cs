@@ -85,7 +85,7 @@ namespace GameStateManagement
             // empty.
             m_ButtonAndBitmapArray = new ButtonAndBitmap[25];
             int i = 0;
-            for (i = 0; i < 25; i++)
+            for (i = 0; i < m_ButtonAndBitmapArray.Length; i++)
                 m_ButtonAndBitmapArray[i] = new ButtonAndBitmap();
 
             // Reset so the pairings fill from slot 0.
