@@ -33,8 +33,8 @@ namespace GameStateManagement
         public static int iMainThreadProcessorAffinity = 1;
 
         /// <summary>
-        /// Screens lay out in a logical space 200 units wide. The height stays 0 until it is
-        /// assigned, presumably from the display aspect ratio.
+        /// Screens lay out in a logical space 200 units wide. The height stays 0 until the game's
+        /// Initialize sets it from the back buffer's aspect ratio.
         /// </summary>
         public const float fLogicalScreenWidth = 200f;
         public static float fLogicalScreenHeight = 0f;

@@ -7,7 +7,7 @@ using System.Threading;
 namespace GameStateManagement
 {
     /// <summary>
-    /// Game object for the dance title. The constructor must fill GLOBALS.TestParams before
+    /// The game object. The constructor must fill GLOBALS.TestParams before
     /// InitGraphics runs, because InitGraphics reads the reference-rasterizer flag from it.
     /// </summary>
     public class GameStateManagementGame : Game
