@@ -1,6 +1,5 @@
 using System;
 using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Storage;
 using Microsoft.Xna.Framework.GamerServices;
@@ -211,11 +210,6 @@ namespace GameStateManagement
 
         
         
-        public override void LoadContent()
-        {
-        }
-
-
 
         /// <summary>
         /// Pushes the DeviceInfo XML page over this screen for the same controlling player. Its
